@@ -35,6 +35,8 @@ namespace VehicleDynamics
 		
 		private CollisionChecker[] shovelColliders;
 
+		private Vector3 collisionDirection;
+
 		
 		public bool AguilonMode { get; private set; }
 

@@ -39,6 +39,8 @@ namespace VehicleDynamics
 
 		private CollisionChecker[] shovelColliders;
 
+		private Vector3 collisionDirection;
+
 		public bool AguilonMode { get; private set; }
 
 		public void SetVehicle(Vehicle vehicle)

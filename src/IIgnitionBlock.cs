@@ -1,0 +1,7 @@
+namespace VehicleDynamics
+{
+	public interface IIgnitionBlock
+	{
+		void SetBlocked(bool isBlocked);
+	}
+}

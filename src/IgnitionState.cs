@@ -1,0 +1,10 @@
+namespace VehicleDynamics
+{
+	// Values as VPP's key input takes them
+	public enum IgnitionState
+	{
+		Off,
+		On,
+		Ignite
+	}
+}

@@ -1,0 +1,7 @@
+namespace VehicleDynamics
+{
+	public class WheelLoader: IWheelLoader
+	{
+		public bool ArmEnabled { get; set; } = true;
+	}
+}
