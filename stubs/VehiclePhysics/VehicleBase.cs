@@ -5,7 +5,7 @@ namespace VehiclePhysics
 {
 	public class VehicleBase : MonoBehaviour
 	{
-		public const float StarterTime = 0.5f;
+		private const float StarterTime = 0.5f;
 
 		public DataBus data = new DataBus();
 
