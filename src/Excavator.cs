@@ -121,8 +121,8 @@ namespace VehicleDynamics
 			if (IsAguilonModeResolve())
 			{
 				AguilonActivatedInBucket = false;
-				var directionInRearBucketJoint = excavatorControl.rearBucketJoint.transform.InverseTransformDirection(collisionDirection);
-				if ((input < 0f && directionInRearBucketJoint.y <= 0f || input > 0f && directionInRearBucketJoint.y >= 0f || input == 0f))
+				var directionInFrontBucketJoint = excavatorControl.frontBucketJoint.transform.InverseTransformDirection(collisionDirection);
+				if ((input < 0f && directionInFrontBucketJoint.y <= 0f || input > 0f && directionInFrontBucketJoint.y >= 0f || input == 0f))
 				{
 					excavatorControl.frontBucketInput = IsOn() && enabled && !isBlocked ? input : 0f;
 				}

@@ -85,7 +85,7 @@ namespace VehicleDynamics
             else
             {
                 if(!IsIdling)
-                    VPvehicle.fastIdleRpm = 1900;
+                    OnModeChanged();
             }
         }
         

@@ -82,6 +82,7 @@ public class JobTests
 		var rpmControl = vehicle.GetInteriorComponent<IHydraulicRPMControl>();
 		var controller = (VPHydraulicTrackedVehicleController)vehicle.VehicleBase;
 		rpmControl.SetMode(HydraulicRPMControl.Mode.ECO);
+		rpmControl.UpdateHydraulicsRpmFeedback();
 		Assert.Equal(1600f, controller.fastIdleRpm);
 		rpmControl.SetMode(HydraulicRPMControl.Mode.HIGH_POWER);
 		Assert.Equal(1950f, controller.fastIdleRpm);

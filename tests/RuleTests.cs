@@ -82,6 +82,11 @@ public class RuleTests
 		excavator.SetSwingInput(1f);
 		Assert.Equal(1f, excavator.GetBoomInput());
 		Assert.Equal(1f, excavator.GetSwingInput());
+		vehicle.GetComponent<ExcavatorLoaderControl>().rearBucketJoint.localRotation = new Quaternion(0f, 0f, 1f, 0f);
+		excavator.SetBucketInput(-1f);
+		Assert.Equal(0f, excavator.GetBucketInput());
+		excavator.SetBucketInput(1f);
+		Assert.Equal(1f, excavator.GetBucketInput());
 		vehicle.GetComponentInChildren<CollisionChecker>().gameObject.SendMessage("OnCollisionExit", new Collision());
 		Frames(FrameTime, vehicle);
 		excavator.SetBoomInput(-1f);
