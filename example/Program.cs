@@ -162,7 +162,7 @@ public static class Program
 		Console.WriteLine($"backhoe seat front: cargo anchor z {cargoManager.anchor.transform.position.z}, wheel loader arm {backhoeLoader.GetInteriorComponent<IWheelLoader>().ArmEnabled}, VPP swing {backhoeControl.swingInput}");
 
 		var dumperControl = dumper.GetComponent<DumperControl>();
-		dumper.VehicleBase.data.Set(Channel.Vehicle, VehicleData.EngineRpm, Utils.Float2ODBII(dumper.VehicleBase.maxRpm, 1000f));
+		dumper.VehicleBase.data.Set(Channel.Vehicle, VehicleData.EngineRpm, Utils.Float2OBDII(dumper.VehicleBase.maxRpm, 1000f));
 		dumper.GetInteriorComponent<IDumper>().SetDumpInput(1f);
 		dumperControl.position = 0.4f;
 		Console.WriteLine($"dump raised at max rpm: VPP input {dumperControl.input}, rate {dumperControl.rate}, position {dumper.GetInteriorComponent<IDumper>().DumpPosition}");

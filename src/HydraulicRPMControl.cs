@@ -35,7 +35,7 @@ namespace VehicleDynamics
 	
         public void SetAccelerator(float value)
         {
-            VPvehicle.data.Set(Channel.Input, InputData.Throttle,Utils.Float2ODBII(value, 10000.0f));
+            VPvehicle.data.Set(Channel.Input, InputData.Throttle,Utils.Float2OBDII(value, 10000.0f));
         }
         
         public void SetBreakdownBehaviour(bool enable)

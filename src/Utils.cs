@@ -10,7 +10,7 @@ namespace VehicleDynamics
 		}
 
 		// A float to the data bus's int
-		public static int Float2ODBII(float value, float scale)
+		public static int Float2OBDII(float value, float scale)
 		{
 			return (int)(value * scale);
 		}

@@ -171,7 +171,7 @@ public class JobTests
 		var dumper = vehicle.GetInteriorComponent<IDumper>();
 		var control = vehicle.GetComponent<DumperControl>();
 		var idleRate = control.rate;
-		vehicle.VehicleBase.data.Set(Channel.Vehicle, VehicleData.EngineRpm, Utils.Float2ODBII(vehicle.VehicleBase.maxRpm, 1000f));
+		vehicle.VehicleBase.data.Set(Channel.Vehicle, VehicleData.EngineRpm, Utils.Float2OBDII(vehicle.VehicleBase.maxRpm, 1000f));
 		dumper.SetDumpInput(1f);
 		Assert.Equal(1f, control.input);
 		Assert.Equal(idleRate * 1.4f, control.rate, 4);
