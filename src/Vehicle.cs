@@ -6,7 +6,7 @@ using VehiclePhysics.Specialized;
 
 namespace VehicleDynamics
 {
-	// The start: Unity starts it beside the machine's VehicleBase; it creates the interior parts and hands them the vehicle.
+	// Unity starts it beside the machine's VehicleBase; it creates the interior parts and hands them the vehicle.
 	public class Vehicle: MonoBehaviour
 	{
 		public ExcavatorLoaderSettings excavatorLoaderSettings = new ExcavatorLoaderSettings();

@@ -5,7 +5,7 @@ using VehiclePhysics.Specialized;
 using Xunit;
 using static Program;
 
-// One test a job of ../shared/JOBS.md, on machines built and started as the example does.
+// One test for each thing the machines do, on machines built and started as the example does.
 public class JobTests
 {
 	internal static void Key(Vehicle vehicle, IgnitionState state)

@@ -5,7 +5,7 @@ using Xunit;
 using static JobTests;
 using static Program;
 
-// The rules and error paths that the jobs rest on.
+// The rules and error paths that JobTests rest on.
 public class RuleTests
 {
 	[Fact]
